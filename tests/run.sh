@@ -1,0 +1,25 @@
+#!/usr/bin/env bash
+# Runs each built program as a user does, under Xvfb with the stand-in in stubs/.
+cd "$(dirname "$0")/.." || exit 2
+export LD_LIBRARY_PATH=stubs
+bin=bin/Debug/net48
+tmp=$(mktemp -d)
+pass=0 fail=0
+check() {
+  if [ "$2" = "$3" ]; then pass=$((pass + 1)); echo "ok: $1"
+  else fail=$((fail + 1)); echo "FAIL: $1"; echo "  expected: $3"; echo "  got:      $2"; fi
+}
+
+xvfb-run -a -s "-noreset -screen 0 320x240x24" sh -c \
+  "xsetroot -solid '#3366cc' && mono 001_part/$bin/winCaptureScreen.exe -c10,20,70,50 $tmp/out.png"
+check "capture saves the asked rectangle of the screen" \
+  "$(identify -format '%wx%h %k %[pixel:p{0,0}]' "$tmp/out.png" 2>&1)" "70x50 1 srgba(51,102,204,1)"
+
+check "displays are listed in screen order with their scale" \
+  "$(xvfb-run -a -s "+xinerama -screen 0 800x600x24 -screen 1 1024x768x24 -dpi 144" \
+    mono 002_part/$bin/WinDisplayInformation.exe 2>&1)" \
+  '[{"displayName":"Display 1","origin":[0,0],"physicalResolution":[1600,1200],"primaryDisplay":true,"scaleFactor":2,"virtualResolution":[800,600]},{"displayName":"Display 2","origin":[0,0],"physicalResolution":[2048,1536],"primaryDisplay":false,"scaleFactor":2,"virtualResolution":[1024,768]}]'
+
+rm -rf "$tmp"
+echo "$pass passed, $fail failed"
+[ "$fail" -eq 0 ]
