@@ -35,7 +35,7 @@ public class WinDisplayInformation
         // display.
         IntPtr hmon = MonitorFromPoint(pt, 2);
         uint dpiX, dpiY;
-        GetDpiForMonitor(hmon, DpiType.Angular, out dpiX, out dpiY);
+        GetDpiForMonitor(hmon, DpiType.Effective, out dpiX, out dpiY);
         // Rounds to the nearest whole multiple of 96 DPI, e.g. 144 DPI gives 1.5, which rounds to
         // 2.
         return Math.Round(dpiX / 96.0);
@@ -71,6 +71,7 @@ public class WinDisplayInformation
         catch
         {
             // Fallback if WMI interaction fails
+            displayNames.Clear();
             int count = 1;
             foreach (Screen screen in screens)
             {
@@ -91,14 +92,14 @@ public class WinDisplayInformation
 
             int width = screen.Bounds.Width;
             int height = screen.Bounds.Height;
-            int[] virtRes = { width, height };
+            int[] physRes = { width, height };
 
-            // Truncating to int before multiplying means both resolution values use the rounded
-            // factor; a scale of 1.25 becomes 1, so physical equals logical.
+            // Truncating to int before dividing means both resolution values use the rounded
+            // factor; a scale of 1.25 becomes 1, so logical equals physical.
             int scaling = (int)GetScaleFactor(screen);
-            int w = scaling * width;
-            int h = scaling * height;
-            int[] physRes = { w, h };
+            int w = width / scaling;
+            int h = height / scaling;
+            int[] virtRes = { w, h };
 
             // WMI order is assumed to match Screen.AllScreens; extra screens without a WMI entry
             // get a numbered name.
