@@ -11,14 +11,14 @@ check() {
 }
 
 xvfb-run -a -s "-noreset -screen 0 320x240x24" sh -c \
-  "xsetroot -solid '#3366cc' && mono 001_part/$bin/winCaptureScreen.exe -c10,20,70,50 $tmp/out.png"
+  "xsetroot -solid '#3366cc' && mono winCaptureScreen/$bin/winCaptureScreen.exe -c10,20,70,50 $tmp/out.png"
 check "capture saves the asked rectangle of the screen" \
   "$(identify -format '%wx%h %k %[pixel:p{0,0}]' "$tmp/out.png" 2>&1)" "70x50 1 srgba(51,102,204,1)"
 
 # The scale comes from the user's setting (Xft.dpi), not from the screen's 96 DPI geometry.
 check "displays are listed in screen order with their scale" \
   "$(xvfb-run -a -s "-noreset +xinerama -screen 0 800x600x24 -screen 1 1024x768x24 -dpi 96" sh -c \
-    "echo 'Xft.dpi: 192' | xrdb -nocpp -merge && mono 002_part/$bin/WinDisplayInformation.exe")" \
+    "echo 'Xft.dpi: 192' | xrdb -nocpp -merge && mono WinDisplayInformation/$bin/WinDisplayInformation.exe")" \
   '[{"displayName":"Display 1","origin":[0,0],"physicalResolution":[800,600],"primaryDisplay":true,"scaleFactor":2,"virtualResolution":[400,300]},{"displayName":"Display 2","origin":[0,0],"physicalResolution":[1024,768],"primaryDisplay":false,"scaleFactor":2,"virtualResolution":[512,384]}]'
 
 rm -rf "$tmp"
